@@ -390,7 +390,7 @@ public class HeroVariables : MonoBehaviour
 			scene == "scene_cutscene_3" ||
 			scene == "scene_cutscene_4"
 		   ) {
-			if (minutes < 60) {
+			if (minutes < 59) {
 				minutes++;	
 			} else {
 				minutes = 0;
