@@ -16,7 +16,8 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, string method, float due, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        static float fixedTime;
+        static double clock;
+        static double fixedTime;
         internal static string pendingScene;
 
         /// <summary>Seconds of one frame; FixedUpdate runs at Time.fixedDeltaTime steps within them.</summary>
@@ -38,6 +39,7 @@ namespace UnityEngine
             pendingScene = null;
             Time.time = 0;
             Time.frameCount = 0;
+            clock = 0;
             fixedTime = 0;
             Input.Clear();
             PlayerPrefs.Reload();
@@ -53,6 +55,9 @@ namespace UnityEngine
             go.asset = true;
             return go;
         }
+
+        /// <summary>The active scene objects of that name.</summary>
+        public static List<GameObject> FindAll(string name) => objects.FindAll(go => go.name == name && go.inScene && go.activeInHierarchy);
 
         public static void Press(KeyCode key) => Input.pressed.Add(key);
         public static void Release(KeyCode key) => Input.released.Add(key);
@@ -82,7 +87,8 @@ namespace UnityEngine
         static void Frame()
         {
             Time.frameCount++;
-            Time.time += frameTime;
+            clock += frameTime;
+            Time.time = (float)clock;
             Time.deltaTime = frameTime;
             Input.BeginFrame();
             foreach (MonoBehaviour mb in Running())
@@ -94,7 +100,7 @@ namespace UnityEngine
                 }
             }
             Time.deltaTime = Time.fixedDeltaTime;
-            while (fixedTime + Time.fixedDeltaTime <= Time.time + 1e-4f)
+            while (fixedTime + Time.fixedDeltaTime <= clock + 1e-6)
             {
                 fixedTime += Time.fixedDeltaTime;
                 Send("FixedUpdate");
