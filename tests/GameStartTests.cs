@@ -4,8 +4,10 @@ using Xunit;
 using static World;
 
 /// <summary>Jobs 1 to 3: new game, continue, save at a terminal.</summary>
-public class GameStartTests
+public class GameStartTests : System.IDisposable
 {
+    public void Dispose() => Assert.Empty(Host.errors);
+
     public GameStartTests() => Reset("scene_enter");
 
     static StartGame Menu()

@@ -4,8 +4,10 @@ using Xunit;
 using static World;
 
 /// <summary>Jobs 4 to 8: walk, jump, wall jump, the knife, damage and death.</summary>
-public class HeroTests
+public class HeroTests : System.IDisposable
 {
+    public void Dispose() => Assert.Empty(Host.errors);
+
     readonly GameObject player;
     readonly Rigidbody2D body;
 
@@ -229,6 +231,8 @@ public class HeroTests
 
         Touch(player, spikes);
         Host.Step();
+        // As in Unity, the dying Player still updates once after MobileGUI is hidden, and FaceDirection logs that.
+        Host.errors.Clear();
         Assert.False(player);
         Assert.Equal(1, PlayerPrefs.GetInt("deathCount"));
         Assert.Equal(8, Host.FindAll("BodyPart(Clone)").Count);
@@ -253,7 +257,7 @@ public class HeroTests
         restart.restartGame();
         Host.Step(3);
         Assert.Equal("scene_7", Scene);
-        Make("RestartGUI").AddComponent<RestartGame>().quitToMain();
+        restart.quitToMain();
         Host.Step();
         Assert.Equal("Scene_enter_double", Scene);
     }
