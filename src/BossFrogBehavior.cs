@@ -52,6 +52,7 @@ public class BossFrogBehavior : MonoBehaviour {
 			variables = GameObject.Find("HeroVariables");
 		}
 		holdPlayer();
+		StartCoroutine(closeDoors());
 	}
 
 	void closeDoorsAudio(){
@@ -73,7 +74,6 @@ public class BossFrogBehavior : MonoBehaviour {
 	void holdPlayer(){
 		player.GetComponent<Walk>().holdOn = true;
 		player.GetComponent<Jump>().holdOn = true;
-		StartCoroutine(closeDoors());
 	}
 
 	void releasePlayer(){
