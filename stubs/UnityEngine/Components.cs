@@ -12,9 +12,9 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float drag;
-        public float mass = 1f;
 
-        public void AddForce(Vector2 force) => velocity += force / mass * Time.fixedDeltaTime;
+        /// <summary>A body of mass 1 takes the force over one physics step.</summary>
+        public void AddForce(Vector2 force) => velocity += force * Time.fixedDeltaTime;
     }
 
     public class Collider2D : Behaviour

@@ -110,6 +110,7 @@ namespace UnityEngine
             Send("LateUpdate");
             foreach (Coroutine c in coroutines.ToList())
             {
+                c.done |= c.owner.destroyed;
                 if (!c.done && Time.frameCount > c.yieldFrame && Time.time >= c.resumeAt - 1e-4f) Resume(c);
             }
             coroutines.RemoveAll(c => c.done);
@@ -166,7 +167,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy", null);
                 c.gameObject.components.Remove(c);
             }
-            coroutines.ForEach(co => co.done |= co.owner.destroyed);
         }
 
         /// <summary>Runs Awake on the behaviours of an object and its children once they are active in the scene.</summary>

@@ -165,8 +165,6 @@ namespace UnityEngine
         }
 
         public Transform root => parentValue == null ? this : parentValue.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
 
         public Vector3 position
