@@ -30,9 +30,9 @@ public class CutsceneDialog : MonoBehaviour {
 		// After 1 second, one character appears every 0.04 seconds, so a 50-character line takes 2
 		// seconds.
 		yield return new WaitForSeconds (1f);
-		strings [stringIndex] = strings [stringIndex].Replace ("NEWLINE", "\n");
 		while (true) {
 			yield return new WaitForSeconds (speed);
+			strings [stringIndex] = strings [stringIndex].Replace ("NEWLINE", "\n");
 			// Going up to Length lets Substring show the whole line; past that the text stays as
 			// it is.
 			if (charIndex <= strings [stringIndex].Length) {

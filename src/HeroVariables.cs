@@ -172,9 +172,13 @@ public class HeroVariables : MonoBehaviour
 
 		run = false;
 		gameMap = false;
+		gameMapTwo = false;
+		gameMapThree = false;
+		gameMapFour = false;
 		knifeShoot = false;
 		doubleJump = false;
 		wallSlide = false;
+		savedGame = false;
 
 		firstExtraLive = false;
 		secondExtraLive = false;
@@ -183,20 +187,46 @@ public class HeroVariables : MonoBehaviour
 		lives = 1;
 		max_lives = 1;
 
+		cutscene01 = false;
+		cutscene02 = false;
+		cutscene03 = false;
+		cutscene04 = false;
+		cutscene05 = false;
+		cutscene06 = false;
+		cutscene07 = false;
+		cutscene08 = false;
+		cutscene09 = false;
+		cutscene10 = false;
+		cutscene11 = false;
+		cutscene12 = false;
+		cutscene13 = false;
+		cutscene14 = false;
+
 		door01 = false;
 		door02 = false;
+		oceanView = false;
 
 		firstBossDefeated = false;
 		secondBossDefeated = false;
 		thirdBossDefeated = false;
 
 		first_secret_found = false;
+		second_secret_found = false;
+		third_secret_found = false;
+		fourth_secret_found = false;
+		fifth_secret_found = false;
+		sixth_secret_found = false;
+		seventh_secret_found = false;
+		eighth_secret_found = false;
+
+		first_trigger_active = false;
 
 		PlayerPrefs.SetInt("roomID", 0);
 		hours = 0;
 		minutes = 0;
 		PlayerPrefs.SetInt("hours", 0);
 		PlayerPrefs.SetInt("minutes", 0);
+		StopAllCoroutines();
 		StartCoroutine(gameTimer());
 	}
 
@@ -362,13 +392,15 @@ public class HeroVariables : MonoBehaviour
 		hours = PlayerPrefs.GetInt("hours");
 		minutes = PlayerPrefs.GetInt("minutes");
 
+		StopAllCoroutines();
 		StartCoroutine(gameTimer());
 	}
 
 	/// <summary>
-	/// Runs once per minute of real time and then starts a fresh copy of itself, so one chain of
-	/// timers stays alive per call to StartNewGame or ContinueGame. The scene name is read before
-	/// the wait, so the minute is judged by the scene that was active when it began.
+	/// Runs once per minute of real time and then starts a fresh copy of itself. StartNewGame and
+	/// ContinueGame stop the running chain before they start one, so one chain stays alive. The
+	/// scene name is read before the wait, so the minute is judged by the scene that was active
+	/// when it began.
 	/// </summary>
 	IEnumerator gameTimer(){
 

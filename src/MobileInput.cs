@@ -35,5 +35,10 @@ public class MobileInput : MonoBehaviour {
 	public void JumpDown() {
 		Player().GetComponent<Jump>().mobileJump = true;
 		Player().GetComponent<WallJump>().mobileJump = true;
+		Player().GetComponent<WallJump>().doWallJump = true;
+	}
+
+	public void JumpUp() {
+		Player().GetComponent<WallJump>().doWallJump = false;
 	}
 }

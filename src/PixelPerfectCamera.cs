@@ -17,7 +17,7 @@ public class PixelPerfectCamera : MonoBehaviour
 			// Example: a 720 px tall screen gives scale 5 and size 72, so 144 units fill the
 			// height. cameraSize must be assigned.
 			scale = heightInPixels/desireRatioHeight;
-			pixelToUnits *= scale;
+			pixelToUnits = scale;
 			camera.orthographicSize = (heightInPixels/2.0f)/pixelToUnits;
 			cameraSize.GetComponent<CameraSize>().SetCameraSize(camera.orthographicSize);
 		}

@@ -27,9 +27,9 @@ public class IntroDialog : MonoBehaviour {
 	IEnumerator displayTimer(){
 		// 1 second delay, then one character every 0.04 seconds, which is 25 per second.
 		yield return new WaitForSeconds (1f);
-		strings [stringIndex] = strings [stringIndex].Replace ("NEWLINE", "\n");
 		while (true) {
 			yield return new WaitForSeconds (speed);
+			strings [stringIndex] = strings [stringIndex].Replace ("NEWLINE", "\n");
 			if (charIndex <= strings [stringIndex].Length) {
 				textarea.text = strings[stringIndex].Substring(0, charIndex);
 				audio.clip = click;

@@ -91,6 +91,8 @@ public class mapScriptBehavior : MonoBehaviour
 				{
 					showMap.SetActive(false);
 					secondMapPiece.SetActive(false);
+					thirdMapPiece.SetActive(false);
+					fourthMapPiece.SetActive(false);
 					active = false;
 				}
 			}

@@ -125,10 +125,14 @@ public class CutsceneTests : IDisposable
     }
 
     [Fact]
-    public void TheFirstCutsceneEndsWithTheDarkHeroRunning()
+    public void TheFirstCutsceneBreaksLaterLinesTooAndEndsWithTheDarkHeroRunning()
     {
-        CutsceneScene("scene_cutscene_1");
-        Host.Run(3.1f);
+        CutsceneDialog dialog = CutsceneScene("scene_cutscene_1");
+        dialog.strings = new[] { "Run!", "NowNEWLINEgo" };
+        Host.Run(4.1f);
+        FinishDialog();
+        Host.Run(0.5f);
+        Assert.Equal("Now\ngo", dialog.textarea.text);
         FinishDialog();
         Assert.False(GameObject.Find("Dialog"));
         Assert.True(Variables.cutscene05);
@@ -158,14 +162,17 @@ public class CutsceneTests : IDisposable
     }
 
     [Fact]
-    public void TheIntroDialogFadesToTheNextScene()
+    public void TheIntroDialogBreaksLaterLinesTooAndFadesToTheNextScene()
     {
         Fading fading = FadeCanvas();
         Make("NextScene").AddComponent<NextSceneBehavior>().next_scene = "scene_1";
         GameObject text = Make("Text");
         text.AddComponent<AudioSource>();
-        text.Add<IntroDialog>(d => { d.textarea = text.AddComponent<Text>(); d.arrow = Hidden("Arrow"); d.strings = new[] { "Long ago" }; });
+        text.Add<IntroDialog>(d => { d.textarea = text.AddComponent<Text>(); d.arrow = Hidden("Arrow"); d.strings = new[] { "Long ago", "FarNEWLINEaway" }; });
         Host.Run(1.1f);
+        FinishDialog();
+        Host.Run(0.5f);
+        Assert.Equal("Far\naway", text.GetComponent<Text>().text);
         Assert.False(fading.panel.activeSelf);
         FinishDialog();
         Assert.True(fading.panel.activeSelf);

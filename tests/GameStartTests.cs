@@ -55,6 +55,37 @@ public class GameStartTests : System.IDisposable
     }
 
     [Fact]
+    public void ANewGameAfterAPlayedGameKeepsNoneOfItsFlags()
+    {
+        foreach (string key in new[] { "foundMapThree", "cutscene05", "eighth_secret_found", "first_trigger_active", "oceanView", "savedGame" })
+        {
+            PlayerPrefs.SetInt(key, 1);
+        }
+        StartGame start = Menu();
+        Host.Step();
+        Variables.ContinueGame();
+        Variables.cutscene14 = true;
+        start.StartNewGame();
+        HeroVariables hero = Variables;
+        Assert.False(hero.gameMapThree || hero.cutscene05 || hero.cutscene14 || hero.eighth_secret_found || hero.first_trigger_active || hero.oceanView || hero.savedGame);
+    }
+
+    [Fact]
+    public void PlayTimeCountsOnceAfterARestart()
+    {
+        StartGame start = Menu();
+        OnLoad("scene_1", () => DeployRoom("scene_1", 0));
+        Host.Step();
+        start.StartNewGame();
+        Host.Run(30);
+        // After a death, the restart scene's LoadSavedGane continues the game.
+        Make("Loader").AddComponent<LoadSavedGane>().manager = Make("Manager").Add<StartGame>(s => s.firstScene = "scene_1").gameObject;
+        Host.Step(2);
+        Host.Run(60);
+        Assert.Equal(1, PlayerPrefs.GetInt("minutes"));
+    }
+
+    [Fact]
     public void AnHourOfPlayTurnsTheHourAfterFiftyNineMinutes()
     {
         StartGame start = Menu();

@@ -106,8 +106,10 @@ public class HeroTests : System.IDisposable
         Assert.Equal(0, body.velocity.y);
     }
 
-    [Fact]
-    public void WallJumpKicksAwayFromTheWallAndKeepsScriptsOffAMoment()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void WallJumpKicksAwayFromTheWallOnTheKeyOrTouchAndKeepsScriptsOffAMoment(bool touch)
     {
         Walk walk = player.GetComponent<Walk>();
         player.AddComponent<StickWall>().disableScripts = new MonoBehaviour[] { walk };
@@ -118,7 +120,15 @@ public class HeroTests : System.IDisposable
         Host.Step(2);
         Assert.False(walk.enabled);
 
-        Tap(KeyCode.Space);
+        if (touch)
+        {
+            MobileInput mobile = GameObject.Find("MobileGUI").GetComponent<MobileInput>();
+            mobile.JumpDown();
+            Host.Step();
+            mobile.JumpUp();
+            Host.Step();
+        }
+        else Tap(KeyCode.Space);
         Assert.Equal(new Vector2(-50, 200), body.velocity);
         Assert.Equal(-1, player.transform.localScale.x);
         Assert.False(walk.enabled);

@@ -150,7 +150,7 @@ public class ItemTests : System.IDisposable
         Host.Step(2);
         Assert.Equal(0, player.GetComponent<Rigidbody2D>().velocity.x);
         Tap(KeyCode.M);
-        Assert.False(map.showMap.activeSelf);
+        Assert.False(map.showMap.activeSelf || map.thirdMapPiece.activeSelf);
         Assert.False(map.active);
     }
 

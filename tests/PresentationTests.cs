@@ -134,16 +134,20 @@ public class PresentationTests : IDisposable
     }
 
     [Fact]
-    public void APixelPerfectCameraSizesFromTheScreenHeightAndOtherCamerasTakeTheSize()
+    public void APixelPerfectCameraSizesFromTheScreenHeightOnEveryWakeAndOtherCamerasTakeTheSize()
     {
         Screen.height = 720;
         GameObject size = Make("CameraSize");
         size.AddComponent<CameraSize>();
-        GameObject camera = Hidden("Main Camera");
-        camera.AddComponent<Camera>().orthographic = true;
-        camera.AddComponent<PixelPerfectCamera>().cameraSize = size;
-        camera.SetActive(true);
-        Assert.Equal(72, camera.GetComponent<Camera>().orthographicSize);
+        // The menu's camera wakes again on each visit in one run.
+        for (int visit = 0; visit < 2; visit++)
+        {
+            GameObject camera = Hidden("Main Camera");
+            camera.AddComponent<Camera>().orthographic = true;
+            camera.AddComponent<PixelPerfectCamera>().cameraSize = size;
+            camera.SetActive(true);
+            Assert.Equal(72, camera.GetComponent<Camera>().orthographicSize);
+        }
         Camera other = Make("Other Camera").AddComponent<Camera>();
         other.orthographic = true;
         other.gameObject.AddComponent<GetCameraSize>();

@@ -186,6 +186,8 @@ namespace UnityEngine
 
         internal static void StopCoroutinesOfInactive() => coroutines.ForEach(co => co.done |= !co.owner.gameObject.activeInHierarchy);
 
+        internal static void StopCoroutines(MonoBehaviour owner) => coroutines.ForEach(co => co.done |= co.owner == owner);
+
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var c = new Coroutine { owner = owner, routine = routine };

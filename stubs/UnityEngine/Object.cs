@@ -198,6 +198,7 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.Invoke(this, methodName, time, repeatRate);
         public static void print(object message) => Debug.Log(message);
