@@ -14,17 +14,17 @@ public class BlockSpikeBehavior : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate(){
 		if(patrolArray.Length > 0){
-			if(transform.position != patrolArray[current].transform.position){
-				Vector3 target = new Vector3(patrolArray[current].transform.position.x, patrolArray[current].transform.position.y, transform.position.z);
+			Vector3 target = new Vector3(patrolArray[current].transform.position.x, patrolArray[current].transform.position.y, transform.position.z);
+			if(transform.position != target){
 				transform.position = Vector3.MoveTowards(transform.position, target, initSpeed * Time.deltaTime);
 			}else{
+				// Points not named "patrol" flip the facing on arrival. y and z scale become
+				// 1.
+				if(patrolArray[current].name != "patrol"){
+					Debug.Log("flip");
+					transform.localScale = new Vector3(transform.localScale.x * -1, 1, 1);
+				}
 				if(current + 1 <= patrolArray.Length - 1){
-					// Points not named "patrol" flip the facing on arrival. y and z scale become
-					// 1.
-					if(patrolArray[current].name != "patrol"){
-						Debug.Log("flip");
-						transform.localScale = new Vector3(transform.localScale.x * -1, 1, 1);
-					}
 					current ++;
 				}else{
 					current = 0;

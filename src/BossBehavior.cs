@@ -139,7 +139,8 @@ private IEnumerator counterAttack(){
 					this.transform.position = Vector3.MoveTowards ( this.transform.position , currentDest.position , speed * Time.deltaTime);
 				}
 				else 
-				{StartCoroutine(unlockInput());}
+				// No destination while waiting, so each wait starts once.
+				{StartCoroutine(unlockInput()); currentDest = null;}
 			}
 			
 			// Go to pos1
@@ -161,7 +162,7 @@ private IEnumerator counterAttack(){
 				{
 					this.transform.position = Vector3.MoveTowards ( this.transform.position ,  currentDest.position , speed * Time.deltaTime);
 				}
-					else {StartCoroutine(counterAttack());}
+					else {StartCoroutine(counterAttack()); currentDest = null;}
 			}
 			
 			// Reset

@@ -161,7 +161,7 @@ public class BossFrogBehavior : MonoBehaviour {
 		}
 		if(range == 0){
 			for(int i = 0; i < 2; i++){
-				int rangePos = Random.Range(0, cellPosArray.Length - 1);
+				int rangePos = Random.Range(0, cellPosArray.Length);
 
 				// A roll equal to the previous spawn point moves one step, down when already at
 				// the last index.
@@ -178,10 +178,10 @@ public class BossFrogBehavior : MonoBehaviour {
 			}
 		}else if(range == 1){
 			for(int i = 0; i < 4; i++){
-				int rangePos = Random.Range(0, rockPosArray.Length - 1);
+				int rangePos = Random.Range(0, rockPosArray.Length);
 				
 				if(rangePos == prevRange){
-					if(rangePos + 1 <= cellPosArray.Length - 1){
+					if(rangePos + 1 <= rockPosArray.Length - 1){
 						rangePos ++;
 					}else{
 						rangePos --;

@@ -376,8 +376,10 @@ public class BossMutantBehavior : MonoBehaviour {
                 // the next level loads.
                 GameObject.Find("HeroVariables").GetComponent<HeroVariables>().thirdBossDefeated = true;
                 
-                // Destroy takes effect at the end of the frame, so the remaining lines still run.
+                // Destroy takes effect at the end of the frame, so the remaining lines still run;
+                // disabling stops further physics steps of this frame from running them again.
                 Destroy (gameObject);
+                enabled = false;
                 
                 GameObject endingexplosion = Instantiate (explosion, generatedPos, Quaternion.identity);
                 

@@ -21,8 +21,8 @@ public class ChestBehavior : MonoBehaviour {
 		variables = GameObject.Find ("HeroVariables");
 		arrow.active = false;
 		// An empty chestName matches no reward, so such a chest never reads saved state and only
-		// opens by input.
-		if (chestName != string.Empty) {
+		// opens by input. Without HeroVariables yet, Update reads it once it exists.
+		if (chestName != string.Empty && variables) {
 			checkSecret();		
 		}
 	}
@@ -36,9 +36,11 @@ public class ChestBehavior : MonoBehaviour {
 	}
 
 	void OnTriggerExit2D(Collider2D target){
-		towardSign = false;
-		arrow.active = false;
-		button.active = false;
+		if (target.gameObject.tag == "Player") {
+			towardSign = false;
+			arrow.active = false;
+			button.active = false;
+		}
 	}
 
 	/// <summary>

@@ -30,7 +30,7 @@ public class DarkHero : MonoBehaviour {
 			canRun = true;
 		}else if(currentScene == "scene_cutscene_3"){
 			GameObject variables = GameObject.Find("HeroVariables");
-			variables.GetComponent<HeroVariables>().cutscene10 = true;
+			variables.GetComponent<HeroVariables>().cutscene11 = true;
 			canRun = true;
 		}else if(currentScene == "scene_cutscene_4"){
 			GameObject variables = GameObject.Find("HeroVariables");

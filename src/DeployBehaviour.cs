@@ -48,7 +48,7 @@ public class DeployBehaviour : MonoBehaviour
 				if (currentLvl == 0 && fromLvl == 0) {
 						deploy = GameObject.Find ("Deploy_0").transform.position;
 						transform.position = new Vector3 (deploy.x, deploy.y, 0);
-				} else if (fromLvl < currentLvl && currentLvl != 0 && fromLvl != 0) {
+				} else if (fromLvl < currentLvl && currentLvl != 0 && (fromLvl != 0 || !savedGame)) {
 						deploy = GameObject.Find ("Deploy_0").transform.position;
 						transform.position = new Vector3 (deploy.x, deploy.y, 0);
 				} else if (fromLvl > currentLvl && (fromLvl - currentLvl) == 1) { 

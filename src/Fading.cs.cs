@@ -25,6 +25,7 @@ public class Fading : MonoBehaviour {
 	}
 
 	public void FadeIn () {
+		panel.active = true;
 		StartCoroutine (DoFadeIn ());
 	}
 

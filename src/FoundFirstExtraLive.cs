@@ -27,8 +27,11 @@ public class FoundFirstExtraLive : MonoBehaviour {
 	}
 	void OnTriggerExit2D(Collider2D target)
 	{
-		towardSign = false;
-		Arrow.active = false;
+		if(target.gameObject.tag == "Player")
+		{
+			towardSign = false;
+			Arrow.active = false;
+		}
 	}
 	
 	// Update is called once per frame

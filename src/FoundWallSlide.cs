@@ -26,9 +26,11 @@ public class FoundWallSlide : MonoBehaviour
 	}
 	void OnTriggerExit2D(Collider2D target)
 	{
-		// Any collider leaving clears the flag, not only the player.
-		towardSign = false;
-		Arrow.SetActive(false);
+		if (target.gameObject.tag == "Player")
+		{
+			towardSign = false;
+			Arrow.SetActive(false);
+		}
 	}
 	void Update()
 	{

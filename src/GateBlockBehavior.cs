@@ -12,6 +12,7 @@ public class GateBlockBehavior : MonoBehaviour {
 	public GameObject variables;
 	public Transform target;
 	private bool open;
+	private bool opening;
 
 	// Use this for initialization
 	void Start () {
@@ -31,6 +32,7 @@ public class GateBlockBehavior : MonoBehaviour {
 	}
 	
 	 IEnumerator OpenGate() {
+			opening = true;
 	        //WAIT A LITTLE TO SWITCH
 	        yield return new WaitForSeconds(1);
 			
@@ -59,7 +61,7 @@ public class GateBlockBehavior : MonoBehaviour {
 			Debug.Log(variables.GetComponent<HeroVariables>().first_trigger_active);
 			bool first_trigger_active = variables.GetComponent<HeroVariables>().first_trigger_active;
 			
-			if(first_trigger_active){
+			if(first_trigger_active && !opening){
 				StartCoroutine(OpenGate());
 			}
 		}

@@ -31,6 +31,7 @@ public class LaserBehavior : MonoBehaviour {
 	void FixedUpdate () {
 		timer += Time.deltaTime;
 		if (timer > startTime && activated == false) {
+			activated = true;
 			StartCoroutine(Activate());
 		}
 

@@ -19,8 +19,8 @@ public class LeverBehavior : MonoBehaviour
 	void Start()
 	{
 		variables = GameObject.Find("HeroVariables");
-		// Requires HeroVariables at Start, or this line throws.
-		opened = variables.GetComponent<HeroVariables>().first_trigger_active;
+		// trigger_1 requires HeroVariables at Start, or this line throws.
+		opened = leverName == "trigger_1" && variables.GetComponent<HeroVariables>().first_trigger_active;
 	if (opened)
 	{
 		// sprites[0] is the closed look and sprites[1] the opened one, so the array needs at least
@@ -46,9 +46,12 @@ public class LeverBehavior : MonoBehaviour
 	}
 	void OnTriggerExit2D(Collider2D target)
 	{
-		towardSign = false;
-		arrow.SetActive(false);
-		button.SetActive(false);
+		if (target.gameObject.tag == "Player")
+		{
+			towardSign = false;
+			arrow.SetActive(false);
+			button.SetActive(false);
+		}
 	}
 	/// <summary>
 	/// Touch-button path. The button is shown only while the player is in range, which stands in
@@ -105,7 +108,7 @@ public class LeverBehavior : MonoBehaviour
 			variables = GameObject.Find("HeroVariables");
 		}
 		checkTriggers();
-		if (Input.GetKeyDown(KeyCode.UpArrow) && !opened)
+		if (Input.GetKeyDown(KeyCode.UpArrow) && !opened && towardSign)
 		{
 			if (leverName == "trigger_1" && towardSign) {
 				var script = variables.GetComponent<HeroVariables>();

@@ -36,14 +36,17 @@ public class SaveGameBehavior : MonoBehaviour {
 	}
 	void OnTriggerExit2D(Collider2D target)
 	{
-		cantShoot = false;
-		towardSign = false;
-		Arrow.active = false;
-		
-		//MOBILE GUI
-		if(mobileInput)
+		if(target.gameObject.tag == "Player")
 		{
-			saveButton.active = false;
+			cantShoot = false;
+			towardSign = false;
+			Arrow.active = false;
+		
+			//MOBILE GUI
+			if(mobileInput)
+			{
+				saveButton.active = false;
+			}
 		}
 	}
 	

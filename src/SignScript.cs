@@ -19,8 +19,11 @@ public class SignScript : MonoBehaviour
 	}
 	void OnTriggerExit2D(Collider2D target)
 	{
-		towardSign = false;
-		Arrow.SetActive(false);
+		if (target.gameObject.tag == "Player")
+		{
+			towardSign = false;
+			Arrow.SetActive(false);
+		}
 	}
 
 	/// <summary>

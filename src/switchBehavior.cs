@@ -49,7 +49,7 @@ public class switchBehavior : MonoBehaviour {
 					}
 				}
 			}
-		}else if(currentSceneName == "scene_46"){
+		}else if(currentSceneName == "scene_46" && target.gameObject.tag == "Player"){
 			
 			cantShoot = true;
 			towardSign = true;
@@ -61,7 +61,7 @@ public class switchBehavior : MonoBehaviour {
 				switchButton.active = true;
 			}
 			
-		}else if(currentSceneName == "scene_47"){
+		}else if(currentSceneName == "scene_47" && target.gameObject.tag == "Player"){
 			
 			cantShoot = true;
 			towardSign = true;

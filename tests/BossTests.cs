@@ -335,16 +335,18 @@ public class BossTests : IDisposable
         GameObject input = Hidden("Input");
         GameObject knifeBoss = Make("KnifeBoss", 0, 100);
         SpriteRenderer look = knifeBoss.AddComponent<SpriteRenderer>();
-        Transform attack = P(-100, 20), resp = P(-100, 80);
+        Transform idle = P(0, 50), attack = P(-100, 20), resp = P(-100, 80), counter = P(100, 20);
         knifeBoss.Add<BossBehavior>(b =>
         {
-            b.input = input; b.idlePosition = P(0, 50); b.attack_1 = attack; b.resp_1 = resp; b.attack_2 = P(100, 20);
+            b.input = input; b.idlePosition = idle; b.attack_1 = attack; b.resp_1 = resp; b.attack_2 = counter;
             b.Explosion = boom; b.explosionArray = Points(2); b.Player = player;
         });
         Assert.True(RunUntil(() => knifeBoss.transform.position == new Vector3(0, 50, 0), 1));
         Assert.True(RunUntil(() => input.activeSelf, 3.2f));
         Assert.True(RunUntil(() => knifeBoss.transform.position == attack.position, 2));
-        Assert.True(RunUntil(() => knifeBoss.transform.position == resp.position, 5));
+        Assert.True(RunUntil(() => knifeBoss.transform.position == resp.position, 1));
+        Assert.True(RunUntil(() => knifeBoss.transform.position == counter.position, 4.6f));
+        Assert.True(RunUntil(() => knifeBoss.transform.position == idle.position, 1.2f));
 
         for (int i = 0; i < 7; i++)
         {
@@ -362,6 +364,7 @@ public class BossTests : IDisposable
         Hit(knifeBoss);
         Assert.True(RunUntil(() => !knifeBoss, 7));
         Assert.False(input.activeSelf);
+        Assert.True(GameObject.Find("Panel"));
         Assert.True(RunUntil(() => Scene == "Scene_credits", 2));
     }
 }

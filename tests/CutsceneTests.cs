@@ -119,6 +119,7 @@ public class CutsceneTests : IDisposable
         FinishDialog();
         Assert.False(GameObject.Find("DevilDialog"));
         Assert.True(Variables.cutscene11);
+        Assert.False(Variables.cutscene10);
         Assert.Equal(1, actor.GetComponent<Animator>().GetInteger("AnimState"));
         Host.Run(0.5f);
         Assert.InRange(actor.transform.position.x, 20, 40);

@@ -150,12 +150,20 @@ public class EnemyTests : IDisposable
     {
         GameObject spike = Make("Spike", 0, 0);
         spike.AddComponent<BlockSpikeBehavior>().patrolArray = new[] { Make("turn", 100, 0), Make("patrol", 0, 0) };
+        GameObject turner = Make("Turner", 0, 0);
+        GameObject back = Make("turn");
+        back.transform.position = new Vector3(0, 0, 5);
+        turner.AddComponent<BlockSpikeBehavior>().patrolArray = new[] { Make("turn", 100, 0), back };
         Host.Run(1);
         Assert.Equal(50, spike.transform.position.x, 1);
         Host.Run(1.1f);
         Assert.Equal(-1, spike.transform.localScale.x);
         Host.Run(1);
         Assert.True(spike.transform.position.x < 100);
+        // The last point, at another depth, is reached and turns the spike back.
+        Host.Run(1.1f);
+        Assert.Equal(1, turner.transform.localScale.x);
+        Assert.InRange(turner.transform.position.x, 1, 20);
     }
 
     [Fact]
@@ -164,8 +172,11 @@ public class EnemyTests : IDisposable
         GameObject beam = Hidden("Beam");
         Make("Laser").AddComponent<LaserBehavior>().beam = beam;
         Assert.True(RunUntil(() => beam.activeSelf, 9));
+        float firstWait = Time.time;
         Assert.True(RunUntil(() => !beam.activeSelf, 4));
+        float off = Time.time;
         Assert.True(RunUntil(() => beam.activeSelf, 12));
+        Assert.Equal(firstWait, Time.time - off, 1);
     }
 
     [Fact]

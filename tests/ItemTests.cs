@@ -67,6 +67,19 @@ public class ItemTests : System.IDisposable
         Assert.False(chest.arrow.activeSelf);
     }
 
+    [Fact]
+    public void AChestStartedBeforeHeroVariablesExistsOpensOnceItDoes()
+    {
+        GameObject hero = Variables.gameObject;
+        hero.SetActive(false);
+        ChestBehavior chest = Chest("weapon");
+        Make("LaterScript").AddComponent<ShowOnStart>().target = hero;
+        Host.Step();
+        Touch(chest.gameObject, player);
+        Tap(KeyCode.UpArrow);
+        Assert.True(Variables.knifeShoot);
+    }
+
     public static TheoryData<Type, string> Chests => new TheoryData<Type, string>
     {
         { typeof(FoundKnife), "knifeShoot" }, { typeof(FoundMap), "gameMap" }, { typeof(FoundDoubleJump), "doubleJump" },
@@ -167,4 +180,12 @@ public class ItemTests : System.IDisposable
         Tap(KeyCode.M);
         Assert.False(map.showMap.activeSelf);
     }
+}
+
+/// <summary>A later script of the scene that brings HeroVariables in from its Start.</summary>
+class ShowOnStart : MonoBehaviour
+{
+    public GameObject target;
+
+    void Start() => target.SetActive(true);
 }

@@ -49,6 +49,7 @@ public class RoomTests : IDisposable
 
     [Theory]
     [InlineData(0, 0, "Deploy_0")]
+    [InlineData(0, 1, "Deploy_0")]
     [InlineData(3, 5, "Deploy_0")]
     [InlineData(6, 5, "Deploy_1")]
     [InlineData(8, 5, "Deploy_2")]
@@ -130,6 +131,8 @@ public class RoomTests : IDisposable
         GameObject elevator = Make("Elevator", 0, 0);
         elevator.AddComponent<ElevatorBehavior>().target = Make("Top", 0, 90).transform;
         Host.Step();
+        Touch(terminal.gameObject, Make("Roach"));
+        Assert.False(terminal.towardSign || GameObject.Find("Arrow"));
         Touch(terminal.gameObject, player);
         Tap(KeyCode.UpArrow);
         Assert.True(boss.hideInterface);
