@@ -31,7 +31,7 @@ public class Explode : MonoBehaviour
 		{
 			var offset = tr.TransformPoint(0,-100, 0);
 			
-			var item = Instantiate(bodyParts, tr.position, Quaternion.identity) as BodyParts;
+			var item = Instantiate(bodyParts, tr.position, Quaternion.identity);
 			// Sideways force from -500 to 1999, so pieces mostly fly right. Upward force is from
 			// 1000 to 9999.
 			item.GetComponent<Rigidbody2D>().AddForce(Vector3.right * Random.Range(-500,2000));

@@ -27,7 +27,7 @@ public class FakePriestBehavior : MonoBehaviour {
 	IEnumerator SwapWithEnemy(int rand){
 		yield return new WaitForSeconds (1);
 		// The enemy is placed at `end` even if the slide has not arrived yet.
-		GameObject priest = (GameObject)Instantiate(enemy);
+		GameObject priest = Instantiate(enemy);
 		priest.transform.position = this.end.position;
 		if (rand == 1) {
 			priest.transform.localScale = new Vector3(-1,1,1);

@@ -47,7 +47,7 @@ public class FireProjectile : AbstractBehaviour
 
 	public void CreateProjectile(Vector2 pos)
 	{
-		GameObject upshootProjectile = (GameObject)Instantiate(projectilePrefab, pos, Quaternion.identity);
+		GameObject upshootProjectile = Instantiate(projectilePrefab, pos, Quaternion.identity);
 		
 		// The knife takes the hero's facing from the sign of localScale.x; facing left reverses
 		// its speed.

@@ -80,7 +80,7 @@ public class PlayerExplode : MonoBehaviour
 		{
 			var offset = tr.TransformPoint(0,-100, 0);
 			
-			var item = Instantiate(playerParts, tr.position, Quaternion.identity) as BodyParts;
+			var item = Instantiate(playerParts, tr.position, Quaternion.identity);
 			// Sideways force from -300 to 799; upward force from 600 to 4999.
 			item.GetComponent<Rigidbody2D>().AddForce(Vector3.right * Random.Range(-300,800));
 			item.GetComponent<Rigidbody2D>().AddForce(Vector3.up * Random.Range(600, 5000));

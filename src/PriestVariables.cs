@@ -65,7 +65,7 @@ public class PriestVariables : MonoBehaviour {
 			// rest of this block still runs.
 			Vector3 newPosition = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			Destroy(this.gameObject);
-			GameObject boom = (GameObject)Instantiate(explosion, newPosition, Quaternion.identity);
+			GameObject boom = Instantiate(explosion, newPosition, Quaternion.identity);
 			if(variables){
 				variables.GetComponent<HeroVariables>().soundDeath();
 			}

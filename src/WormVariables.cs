@@ -59,7 +59,7 @@ public class WormVariables : MonoBehaviour {
 			// Copied before Destroy, which is deferred to the end of the frame.
 			Vector3 newPosition = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 			Destroy(this.gameObject);
-			GameObject boom = (GameObject)Instantiate(explosion, newPosition, Quaternion.identity);
+			GameObject boom = Instantiate(explosion, newPosition, Quaternion.identity);
 			if(variables){
 				variables.GetComponent<HeroVariables>().soundDeath();
 			}
